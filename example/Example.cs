@@ -1,5 +1,5 @@
 #:project ../src
-// The start: plays the host product's part, as the README tells.
+// Plays the host product's part, as the README tells.
 using System.Xml;
 using Syrofen.Domain;
 using Syrofen.Water.DataExchange.IModelPlugIn;
